@@ -181,6 +181,12 @@ namespace AutoUpdater.Controllers
 
                 MessageBox.Show(message, title, MessageBoxButtons.OK, icon);
             }
+            else if (_mainForm.InvokeRequired)
+            {
+                // The async check calls from a worker thread; Mono shows a balloon only from the
+                // thread of the tray's message loop.
+                _mainForm.BeginInvoke(new Action(() => _mainForm.ShowMessage(title, message, info)));
+            }
             else
             {
                 _mainForm.ShowMessage(title, message, info);    

@@ -40,8 +40,16 @@ namespace AutoUpdater.Helpers
 
             try
             {
-                // Opens the URL with the default shell handler.
-                Process.Start(url);
+                // Opens the URL with the default shell handler. Mono finds the desktop's opener for a
+                // URL but does not run it, so on Unix xdg-open is run directly.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    Process.Start("xdg-open", "\"" + url + "\"");
+                }
+                else
+                {
+                    Process.Start(url);
+                }
             }
             catch (Exception)
             {
