@@ -254,8 +254,12 @@ namespace AutoUpdater.Views
             var method = typeof(NotifyIcon).GetMethod(
                 "ShowContextMenu",
                 BindingFlags.Instance | BindingFlags.NonPublic);
-            // If the method cannot be found, method is null and this throws.
-            method.Invoke(_sysTrayIcon, null);
+            // Mono's NotifyIcon has no such method; there the right click opens the menu.
+            if (method != null)
+            {
+                method.Invoke(_sysTrayIcon, null);
+            }
+
             // Stopping here makes the menu appear once per single click, not on every tick.
             _timerClick.Stop();
         }
