@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Windows.Forms;
 
 using AutoUpdater.Properties;
@@ -28,6 +29,10 @@ namespace AutoUpdater.Tests
                     icon = (NotifyIcon)Tray.Field("_sysTrayIcon");
                     Assert.True(icon.Visible);
                     Tray.WaitFor(() => Tray.Window(Resources.StartMessage) != null, "the start balloon");
+
+                    // A left click waits for a double click, then leaves the menu to the right click on Mono.
+                    Tray.Raise(icon, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Thread.Sleep(2 * SystemInformation.DoubleClickTime);
                     Tray.ClickMenu(Resources.PortalLinkTitle);
                     Tray.WaitFor(() => Opener.Opened().Length > 0, "the portal");
                 },
