@@ -110,14 +110,15 @@ namespace AutoUpdater.Tests
             WaitFor(() => driven && (bool)_form.Invoke(new Func<bool>(() => !Application.OpenForms.OfType<T>().Any())), "the dialog to close");
         }
 
-        /// <summary>Once the message loop is idle with a window that find returns, runs use on it there.</summary>
+        /// <summary>Once the message loop is idle with a window that find returns and its handle, runs use on it there.</summary>
         private static void OnIdle<T>(Func<T> find, Action<T> use) where T : Form
         {
             EventHandler idle = null;
             idle = (sender, e) =>
             {
+                // Mono lists the main form among the open forms before its handle exists.
                 var form = find();
-                if (form != null)
+                if (form != null && form.IsHandleCreated)
                 {
                     Application.Idle -= idle;
                     use(form);
