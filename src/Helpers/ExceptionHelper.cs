@@ -14,16 +14,6 @@ namespace AutoUpdater.Helpers
     public sealed class ExceptionHelper
     {
         /// <summary>
-        /// Controller that shows the messages.
-        /// </summary>
-        private MainController _owner;
-
-        /// <summary>
-        /// Method to run.
-        /// </summary>
-        private Action _action;
-
-        /// <summary>
         /// Runs the method and shows what it throws.
         /// </summary>
         /// <param name="owner">Controller that shows the messages.</param>
@@ -55,20 +45,10 @@ namespace AutoUpdater.Helpers
         /// <param name="action">Method.</param>
         public void DoAsyncSafeMethod(MainController owner, Action action)
         {
-            _owner = owner;
-            _action = action;
             // A background thread does not keep the process alive after Exit.
-            var thread = new Thread(DoSafeMethod);
+            var thread = new Thread(() => DoSafeMethod(owner, action));
             thread.IsBackground = true;
             thread.Start();
-        }
-
-        /// <summary>
-        /// Runs the stored method safely.
-        /// </summary>
-        private void DoSafeMethod()
-        {
-            DoSafeMethod(_owner, _action);
         }
     }
 }
