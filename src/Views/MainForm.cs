@@ -195,15 +195,15 @@ namespace AutoUpdater.Views
         {
             // The URL is kept in a field because the click handler gets no argument carrying it.
             _availableUpdatesUrl = availableUpdatesUrl;
-            // The click handler is attached only for this balloon and removed when it closes, so
-            // later plain balloons do not open the page.
+            // The click handler is attached only for this balloon and removed when it is clicked or
+            // closes, so later plain balloons do not open the page.
             _sysTrayIcon.BalloonTipClicked += OpenCheckMessage;
             ShowMessage(
                 Resources.AvailableUpdatesTitle,
                 Resources.AvailableUpdatesMessage,
                 ToolTipIcon.Info);
-            // Hooked after showing; the close handler removes both handlers so repeated calls do
-            // not stack them.
+            // Hooked after showing; the click and close handlers remove both handlers so repeated
+            // calls do not stack them.
             _sysTrayIcon.BalloonTipClosed += RemoveBalloonHandler;
         }
 
@@ -226,6 +226,8 @@ namespace AutoUpdater.Views
         /// <param name="eventArgs">Value.</param>
         private void OpenCheckMessage(object sender, EventArgs eventArgs)
         {
+            // A clicked balloon raises no closed event, so the handlers are removed here too.
+            RemoveBalloonHandler(sender, eventArgs);
             // Opens on a separate thread via BrowserHelper, which skips anything that is not an
             // http or https URL.
             BrowserHelper.Start(_availableUpdatesUrl);

@@ -78,12 +78,13 @@ namespace AutoUpdater.Library.Adapters
                     }
                 }
 
-                // On an exception the key is not closed here.
+                // On an exception the catch closes the key.
                 key.Close();
             }
             catch
             {
                 // Any registry failure is reported as false.
+                key.Close();
                 return false;
             }
 
