@@ -86,7 +86,7 @@ namespace AutoUpdater.Controllers
             // write fails.
             _checkController.PeriodicallyCheck(e.Data.PeriodicallyCheck);
             // SetAutorun returns false when the Run key cannot be opened or written.
-            if (!_registry.SetAutorun(e.Data.loadOnStartup))
+            if (!_registry.SetAutorun(e.Data.LoadOnStartup))
             {
                 // Failing to change autorun is reported but does not undo the other settings.
                 ShowMessage(

@@ -9,6 +9,6 @@ namespace AutoUpdater.Models
         public bool PeriodicallyCheck { get; set; }
 
         /// <summary>Load with Windows.</summary>
-        public bool loadOnStartup { get; set; }
+        public bool LoadOnStartup { get; set; }
     }
 }

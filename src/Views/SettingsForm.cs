@@ -180,7 +180,7 @@ namespace AutoUpdater.Views
             cbPeriodicallyCheck.Checked = settings.PeriodicallyCheck;
             // The form only displays the passed settings; changes reach the controller only
             // through OK, and Cancel discards them.
-            cbLoadOnStartup.Checked = settings.loadOnStartup;
+            cbLoadOnStartup.Checked = settings.LoadOnStartup;
 
             // init translate
             cbPeriodicallyCheck.Text = Resources.PeriodicallyCheckTitle;
@@ -208,7 +208,7 @@ namespace AutoUpdater.Views
                 new Settings
                     {
                         PeriodicallyCheck = cbPeriodicallyCheck.Checked,
-                        loadOnStartup = cbLoadOnStartup.Checked
+                        LoadOnStartup = cbLoadOnStartup.Checked
                     });
             // Closing happens after the controller has applied the change, so a failure there is
             // seen while the form is still open.

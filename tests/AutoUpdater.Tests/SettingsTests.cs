@@ -32,7 +32,7 @@ namespace AutoUpdater.Tests
                 });
                 Assert.Equal(Application.ExecutablePath, Autorun());
                 var saved = new SettingsConfigurator().GetSettings();
-                Assert.True(saved.PeriodicallyCheck && saved.loadOnStartup);
+                Assert.True(saved.PeriodicallyCheck && saved.LoadOnStartup);
 
                 var file = File.ReadAllText(config);
                 Tray.Run(() =>
@@ -49,7 +49,7 @@ namespace AutoUpdater.Tests
                 Assert.Equal(new[] { true, true }, shown);
                 Assert.Null(Autorun());
                 saved = new SettingsConfigurator().GetSettings();
-                Assert.False(saved.PeriodicallyCheck || saved.loadOnStartup);
+                Assert.False(saved.PeriodicallyCheck || saved.LoadOnStartup);
             }
             finally
             {

@@ -58,7 +58,7 @@ namespace AutoUpdater.Library.Settings
             return new Models.Settings
                 {
                     PeriodicallyCheck = _section.PeriodicallyCheck,
-                    loadOnStartup = _section.LoadOnStartup
+                    LoadOnStartup = _section.LoadOnStartup
                 };
         }
 
@@ -69,7 +69,7 @@ namespace AutoUpdater.Library.Settings
         public void SaveSettings(Models.Settings settings)
         {
             _section.PeriodicallyCheck = settings.PeriodicallyCheck;
-            _section.LoadOnStartup = settings.loadOnStartup;
+            _section.LoadOnStartup = settings.LoadOnStartup;
             _configuration.Save(ConfigurationSaveMode.Modified);
         }
     }
