@@ -39,8 +39,7 @@ namespace AutoUpdater.Library.Settings
             // The stored value is read as text and parsed; anything unparseable counts as false.
             get
             {
-                var periodicallyCheck = this[PERIODICALLY_CHECK].ToString();
-                return periodicallyCheck.ToBool(false);
+                return this[PERIODICALLY_CHECK].ToString().ToBool(false);
             }
 
             set
@@ -60,8 +59,7 @@ namespace AutoUpdater.Library.Settings
             get
             {
                 // Same parsing as PeriodicallyCheck; unparseable text gives false.
-                var periodicallyCheck = this[LOAD_ON_STARTUP].ToString();
-                return periodicallyCheck.ToBool(false);
+                return this[LOAD_ON_STARTUP].ToString().ToBool(false);
             }
 
             set
